@@ -34,7 +34,7 @@ namespace URLRewrittingExample.Blogs
             BlogDAL obDAL=new BlogDAL();
             Blog objBlog= obDAL.GetBlogById(id);
             divTitle.InnerText = objBlog.Title;
-            spVisitor.InnerHtml = "<b>Total Visits " + objBlog.Visit;
+            spVisitor.InnerHtml = "<b>Total Visits " + objBlog.Visit + "</b>";
             divContent.InnerHtml = objBlog.Content;
         }
 
