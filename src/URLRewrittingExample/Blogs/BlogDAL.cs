@@ -23,7 +23,8 @@ namespace URLRewrittingExample.Blogs
 
         public int BlogInsert(Blog objBlog)
         {
-            using (SqlCommand sqlCmd = new SqlCommand("proc_BlogInsert", DatabaseConnection()))
+            using (SqlConnection conn = DatabaseConnection())
+            using (SqlCommand sqlCmd = new SqlCommand("proc_BlogInsert", conn))
             {
                 using (SqlDataAdapter adapter = new SqlDataAdapter(sqlCmd))
                 {
@@ -42,7 +43,7 @@ namespace URLRewrittingExample.Blogs
             List<Blog> blogs = new List<Blog>();
             SqlCommand sqlCmd = new SqlCommand("Select Id,Title,Visit from Blog", BlogDAL.DatabaseConnection());            
             IDataReader reader;
-            reader = sqlCmd.ExecuteReader();
+            reader = sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
             while (reader.Read())
             {
                 blogs.Add(new Blog(Convert.ToInt32(reader["Id"].ToString()), reader["Title"].ToString(), Convert.ToInt32(reader["Visit"].ToString())));
@@ -57,7 +58,7 @@ namespace URLRewrittingExample.Blogs
             SqlCommand sqlCmd = new SqlCommand("Select Title,Visit,Content from Blog where Id=@id", BlogDAL.DatabaseConnection());
             sqlCmd.Parameters.AddWithValue("@id", id);
             IDataReader reader;
-            reader = sqlCmd.ExecuteReader();
+            reader = sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
             while (reader.Read())
             {
                 blog = new Blog(id, reader["Title"].ToString(),Convert.ToInt32(reader["Visit"].ToString()), reader["Content"].ToString());
@@ -67,7 +68,8 @@ namespace URLRewrittingExample.Blogs
         }
         public int BlogVisitorIncrement(int id)
         {            
-            using (SqlCommand sqlCmd = new SqlCommand("proc_VisitorIncrement", BlogDAL.DatabaseConnection()))
+            using (SqlConnection conn = BlogDAL.DatabaseConnection())
+            using (SqlCommand sqlCmd = new SqlCommand("proc_VisitorIncrement", conn))
             {
                 sqlCmd.CommandType = CommandType.StoredProcedure;                
 

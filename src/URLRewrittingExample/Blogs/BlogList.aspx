@@ -5,7 +5,7 @@
     <form id="form1" runat="server">
         <asp:Repeater ID="rptBlog" runat="server" OnItemDataBound="rptBlog_ItemDataBound">
             <ItemTemplate>
-                <asp:LinkButton ID="lnkTitle" runat="server" Text='<%# Eval("Title") %>' /><br />
+                <asp:LinkButton ID="lnkTitle" runat="server" Text='<%# HttpUtility.HtmlEncode(Eval("Title")) %>' /><br />
             </ItemTemplate>
         </asp:Repeater>
     </form>

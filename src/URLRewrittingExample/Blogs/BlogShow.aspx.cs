@@ -33,9 +33,14 @@ namespace URLRewrittingExample.Blogs
         {
             BlogDAL obDAL=new BlogDAL();
             Blog objBlog= obDAL.GetBlogById(id);
+            if (objBlog == null)
+            {
+                Response.StatusCode = 404;
+                return;
+            }
             divTitle.InnerText = objBlog.Title;
             spVisitor.InnerHtml = "<b>Total Visits " + objBlog.Visit + "</b>";
-            divContent.InnerHtml = objBlog.Content;
+            divContent.InnerHtml = new Ganss.Xss.HtmlSanitizer().Sanitize(objBlog.Content);
         }
 
     }
