@@ -76,8 +76,8 @@ namespace URLRewrittingExample.Blogs
                 using (SqlDataAdapter adapter = new SqlDataAdapter(sqlCmd))
                 {
                     adapter.UpdateCommand = sqlCmd;
-                    SqlParameter paramAgentCode = new SqlParameter("@id", id);
-                    adapter.UpdateCommand.Parameters.Add(paramAgentCode);
+                    SqlParameter paramId = new SqlParameter("@id", id);
+                    adapter.UpdateCommand.Parameters.Add(paramId);
                     return adapter.UpdateCommand.ExecuteNonQuery();
 
                 }
