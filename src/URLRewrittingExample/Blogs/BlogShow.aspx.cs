@@ -31,8 +31,8 @@ namespace URLRewrittingExample.Blogs
         }
         private void DisplayBlog(int id)
         {
-            BlogDAL obDAL=new BlogDAL();
-            Blog objBlog= obDAL.GetBlogById(id);
+            BlogDAL objDAL=new BlogDAL();
+            Blog objBlog= objDAL.GetBlogById(id);
             if (objBlog == null)
             {
                 Response.StatusCode = 404;
