@@ -20,7 +20,7 @@ namespace AnExampleOfURLRewriting
         {
             Blog objBlog = new Blog(txtTitle.Text.Trim(), blogEditor.Content);
             BlogDAL objDAL=new BlogDAL();
-            int result=objDAL.BlogInsert(objBlog);
+            objDAL.BlogInsert(objBlog);
         }
     }
 }
